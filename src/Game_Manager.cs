@@ -993,7 +993,7 @@ public class Game_Manager : MonoBehaviour {
 		switch (result)
 
 		{
-		case ShowResult.Completed:
+		case ShowResult.Finished:
 			bonus_fuel_granted (11);
 			break;
 		case ShowResult.Skipped:

@@ -405,6 +405,7 @@ public class Store_Manager : MonoBehaviour
             string s = PlayerPrefs.GetString("lastTime");
             System.DateTime t = System.Convert.ToDateTime(s);
             lastTime = t;
+            caluculate_Time_for_bonus();
         }
         // Any balance under 10000 is shown as 0 and opens the life dialogue, even though the saved
         // value itself is left unchanged.
