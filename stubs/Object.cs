@@ -19,6 +19,10 @@ namespace UnityEngine
             (obj as GameObject)?.Remove();
         }
 
+        /// <summary>The components of type T on the scene's active objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+
         // As in the engine, a destroyed object equals null and is false.
         public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && o.alive;
         public static bool operator ==(Object a, Object b) => a ? ReferenceEquals(a, b) : !b;
