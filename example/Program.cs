@@ -40,8 +40,8 @@ public static class Program
         switch (w[0] + "/" + w.Length)
         {
             case "load/2": Load(w[1]); break;
-            case "click/3": Find(w[1]).SendMessage(w[2]); break;
-            case "click/4": Find(w[1]).SendMessage(w[2], int.Parse(w[3])); break;
+            case "click/3": Find(w[1]).SendMessage(w[2]); Host.Frame(FrameSeconds); break;
+            case "click/4": Find(w[1]).SendMessage(w[2], int.Parse(w[3])); Host.Frame(FrameSeconds); break;
             case "key/2": Host.PressKey(Enum.Parse<KeyCode>(w[1])); break;
             case "slide/3": Find(w[1]).GetComponent<Slider>().value = Number(w[2]); break;
             case "touch/3": Find(w[1]).SendMessage("OnTriggerEnter", Find(w[2]).GetComponent<Collider>()); break;
