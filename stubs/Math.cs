@@ -16,8 +16,6 @@ namespace UnityEngine
             float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
             return MathF.Sqrt(dx * dx + dy * dy + dz * dz);
         }
-
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 
     /// <summary>A unit quaternion in the engine's left-handed frame (x right, y up, z forward).</summary>

@@ -28,10 +28,8 @@ namespace UnityEngine
 
         internal bool Call(string methodName, params object[] args)
         {
-            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                null, args.Select(a => a.GetType()).ToArray(), null)
-                ?? GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == args.Length);
+            var m = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == args.Length);
             if (m == null) return false;
             try { m.Invoke(this, args); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(e.InnerException); }
