@@ -26,9 +26,9 @@ public class Fuel_count_down : MonoBehaviour
     void counter()
     {
         count_down_time -= Time.deltaTime;
-        // "0" rounds the value, so the display shows 3, 2, 1 and hides before reaching 0.
-        count_down_text.text = count_down_time.ToString("0") + string.Empty;
-        if (count_down_time < 1)
+        // Rounded up, so the display shows 3, 2 and 1 for a second each and hides at 0.
+        count_down_text.text = Mathf.CeilToInt(count_down_time) + string.Empty;
+        if (count_down_time <= 0)
         {
             fuel_counter_bg.SetActive(false);
             count_down_time = 3f;

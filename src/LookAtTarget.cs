@@ -15,9 +15,7 @@ public class LookAtTarget : MonoBehaviour {
 		}
 		else
 		{			
-			// Looks along the negated world position of the target, not its direction from this
-			// object.
-			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(-target[index].position), Time.deltaTime * 2);
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(target[index].position - transform.position), Time.deltaTime * 2);
 		}
 	}	
 

@@ -407,8 +407,8 @@ public class Store_Manager : MonoBehaviour
             lastTime = t;
             caluculate_Time_for_bonus();
         }
-        // Any balance under 10000 is shown as 0 and opens the life dialogue, even though the saved
-        // value itself is left unchanged.
+        // Any balance under 10000 is shown as 0 and opens the life dialogue; the balance itself is
+        // kept, so a later life reward adds to it.
         if (health_val >= 10000)
         {
             life_cash_menu.text = health_val + string.Empty;
@@ -418,10 +418,9 @@ public class Store_Manager : MonoBehaviour
         }
         else
         {
-            health_val = 0;
-            life_cash_menu.text = health_val + string.Empty;
-            life_cash_Store.text = health_val + string.Empty;
-            life_cash_Levels.text = health_val + string.Empty;
+            life_cash_menu.text = "0";
+            life_cash_Store.text = "0";
+            life_cash_Levels.text = "0";
             ad_life_dialogue.SetActive(true);
         }
         plane_acessaries(plane_number);

@@ -9,7 +9,7 @@ namespace UnityEngine
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 
         public static float Distance(Vector3 a, Vector3 b)
         {
@@ -102,5 +102,6 @@ namespace UnityEngine
         public static float Repeat(float t, float length) => Math.Clamp(t - MathF.Floor(t / length) * length, 0f, length);
         public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
+        public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
     }
 }

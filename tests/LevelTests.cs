@@ -161,6 +161,8 @@ public class LevelTests : Play
         Wait(1f);
         Assert.Equal("2", TextOf("count_down_text"));
         Wait(1f);
+        Assert.Equal("1", TextOf("count_down_text"));
+        Wait(1f);
         Assert.False(Shown("fuel_Counter_bg"));
         Wait(3f);
         Assert.Equal(1, Game.fuel_index);
@@ -390,16 +392,17 @@ public class LevelTests : Play
     {
         OpenLevel(2);
         var look = GameObject.Find("LookAtTarget").GetComponent<LookAtTarget>();
+        look.transform.position = new Vector3(20f, 0f, 40f);
         Wait(5f);
-        Assert.True(Angle(Quaternion.LookRotation(new Vector3(-1f, 0f, 0f)), look.transform.rotation) < 1f);
+        Assert.True(Angle(Quaternion.LookRotation(new Vector3(0f, 0f, -1f)), look.transform.rotation) < 1f);
 
         var gone = new GameObject("gone");
         var target = new GameObject("target");
-        target.transform.position = new Vector3(0f, 0f, 20f);
+        target.transform.position = new Vector3(0f, 0f, 40f);
         look.target = new[] { gone.transform, target.transform };
         UnityEngine.Object.Destroy(gone);
         Wait(5f);
-        Assert.True(Angle(Quaternion.LookRotation(new Vector3(0f, 0f, -1f)), look.transform.rotation) < 1f);
+        Assert.True(Angle(Quaternion.LookRotation(new Vector3(-1f, 0f, 0f)), look.transform.rotation) < 1f);
     }
 
     [Fact]
