@@ -41,7 +41,7 @@ public class Game_Manager : MonoBehaviour {
 
 	private Text scoreText;
 	public static int score;
-	public static int index = 1000000;
+	public static int health_val = 1000000;
 	public static int current_Level_unlocked = 1;
 
 	private int current_score=0;
@@ -181,11 +181,11 @@ public class Game_Manager : MonoBehaviour {
 
 		// First run stores the default cash so the read below always finds a key.
 		if (!PlayerPrefs.HasKey ("health_Index")) {
-			PlayerPrefs.SetInt ("health_Index", index);
+			PlayerPrefs.SetInt ("health_Index", health_val);
 		}
 			
 			if (PlayerPrefs.HasKey ("health_Index")) {
-				index = PlayerPrefs.GetInt ("health_Index");
+				health_val = PlayerPrefs.GetInt ("health_Index");
 			}
 
 		show_health ();
@@ -258,68 +258,68 @@ public class Game_Manager : MonoBehaviour {
 	/// <summary>
 	/// Entry gate for each level. The first time a level is reached (level_played equals level
 	/// minus 2) it starts only if cash meets that level's price, and it then advances level_played.
-	/// For example, level 4 on first entry needs index &gt;= 20000. Later visits start without a
-	/// check. If cash is short, gameplay is not started and isPlaying stays false.
+	/// For example, level 4 on first entry needs health_val &gt;= 20000. Later visits start without
+	/// a check. If cash is short, gameplay is not started and isPlaying stays false.
 	/// </summary>
 	void show_health() {
 		switch (current_Level) {
 		case 2:
 
 			if (level_played == 0) {
-				if (index >= 10000) {
+				if (health_val >= 10000) {
 					level_played += 1;
 					PlayerPrefs.SetInt ("level_played", level_played);
-					life_Health.text = "CASH: " + index;
+					life_Health.text = "CASH: " + health_val;
 					level_type ();
 					isPlaying = true;
 				}
 			} else {
-				life_Health.text = "CASH: " + index;
+				life_Health.text = "CASH: " + health_val;
 				level_type ();
 				isPlaying = true;
 			}
 			break;
 		case 3:
 			if (level_played == 1) {
-				if (index >= 10000) {
+				if (health_val >= 10000) {
 					level_played += 1;
 					PlayerPrefs.SetInt ("level_played", level_played);
-					life_Health.text = "CASH: " + index;
+					life_Health.text = "CASH: " + health_val;
 					level_type ();
 					isPlaying = true;
                 }
 			} else {
-				life_Health.text = "CASH: " + index;
+				life_Health.text = "CASH: " + health_val;
 				level_type ();
 				isPlaying = true;
 			}
 			break;
 		case 4:
 			if (level_played == 2) {
-				if (index >= 20000) {
+				if (health_val >= 20000) {
 					level_played += 1;
 					PlayerPrefs.SetInt ("level_played", level_played);
-					life_Health.text = "CASH: " + index;
+					life_Health.text = "CASH: " + health_val;
 					level_type ();
 					isPlaying = true;
                 }
 			} else {
-				life_Health.text = "CASH: " + index;
+				life_Health.text = "CASH: " + health_val;
 				level_type ();
 				isPlaying = true;
 			}
 			break;
 		case 5:
 			if (level_played == 3) {
-				if (index >= 30000) {
+				if (health_val >= 30000) {
 					level_played += 1;
 					PlayerPrefs.SetInt ("level_played", level_played);
-					life_Health.text = "CASH: " + index; 
+					life_Health.text = "CASH: " + health_val; 
 					level_type ();
 					isPlaying = true;
                 }
 			} else {
-				life_Health.text = "CASH: " + index;
+				life_Health.text = "CASH: " + health_val;
 				level_type ();
 				isPlaying = true;
 			}
@@ -327,45 +327,45 @@ public class Game_Manager : MonoBehaviour {
 		
 		case 6:
 			if (level_played == 4) {
-				if (index >= 40000) {
+				if (health_val >= 40000) {
 					level_played += 1;
 					PlayerPrefs.SetInt ("level_played", level_played);
-					life_Health.text = "CASH: " + index; 
+					life_Health.text = "CASH: " + health_val; 
 					level_type ();
 					isPlaying = true;
                 }
 			} else {
-				life_Health.text = "CASH: " + index;
+				life_Health.text = "CASH: " + health_val;
 				level_type ();
 				isPlaying = true;
 			}
 			break;
 		case 7:
 			if (level_played == 5) {
-				if (index >= 50000) {
+				if (health_val >= 50000) {
 					level_played += 1;
 					PlayerPrefs.SetInt ("level_played", level_played);
-					life_Health.text = "CASH: " + index; 
+					life_Health.text = "CASH: " + health_val; 
 					level_type ();
 					isPlaying = true;
                 }
 			} else {
-				life_Health.text = "CASH: " + index;
+				life_Health.text = "CASH: " + health_val;
 				level_type ();
 				isPlaying = true;
 			}
 			break;
 		case 8:
 			if (level_played == 6) {
-				if (index >= 70000) {
+				if (health_val >= 70000) {
 					level_played += 1;
 					PlayerPrefs.SetInt ("level_played", level_played);
-					life_Health.text = "CASH: " + index; 
+					life_Health.text = "CASH: " + health_val; 
 					level_type ();
 					isPlaying = true;
                 }
 			} else {
-				life_Health.text = "CASH: " + index;
+				life_Health.text = "CASH: " + health_val;
 				level_type ();
 				isPlaying = true;
 			}
@@ -373,22 +373,22 @@ public class Game_Manager : MonoBehaviour {
 
 		case 9:
 			if (level_played == 7) {
-				if (index >= 90000) {
+				if (health_val >= 90000) {
 					level_played += 1;
 					PlayerPrefs.SetInt ("level_played", level_played);
-					life_Health.text = "CASH: " + index; 
+					life_Health.text = "CASH: " + health_val; 
 					level_type ();
 					isPlaying = true;
                 }
 			} else {
-				life_Health.text = "CASH: " + index;
+				life_Health.text = "CASH: " + health_val;
 				level_type ();
 				isPlaying = true;
 			}
 			break;
 		}
 		// Saves cash whether or not the gate opened.
-		PlayerPrefs.SetInt ("health_Index", index);
+		PlayerPrefs.SetInt ("health_Index", health_val);
 	}
 
 	void alert_dialogue()
@@ -430,32 +430,32 @@ public class Game_Manager : MonoBehaviour {
 	{
 		switch (current_Level) {
 		case 2:
-			index +=10000; 
+			health_val +=10000; 
 			break;
 		case 3:
-			index +=10000; 
+			health_val +=10000; 
 			break;
 		case 4:
-			index +=20000; 
+			health_val +=20000; 
 			break;
 		case 5:
-			index +=30000; 
+			health_val +=30000; 
 			break;
 		case 6:
-			index +=40000; 
+			health_val +=40000; 
 			break;
 		case 7:
-			index +=50000; 
+			health_val +=50000; 
 			break;
 		case 8:
-			index +=70000; 
+			health_val +=70000; 
 			break;
 		case 9:
-			index +=90000; 
+			health_val +=90000; 
 			break;
 		}
 
-		PlayerPrefs.SetInt ("health_Index", index);
+		PlayerPrefs.SetInt ("health_Index", health_val);
 		currentLevelNumber = Application.loadedLevel;
 		loading.SetActive (true);
 		PlaySound.instance.PlaneSoundCheck ();
@@ -594,8 +594,8 @@ public class Game_Manager : MonoBehaviour {
 		PlaySound.instance.flySound_Pause ();
 		PlaySound.instance.PlayCompleteSound ();
 
-		// Rewards are added to the saved cash value, not to index, so the saved total is what gets
-		// written back below.
+		// Rewards are added to the saved cash value, not to health_val, so the saved total is what
+		// gets written back below.
 		add_health_val = PlayerPrefs.GetInt ("health_Index");
 
 		// The collected count picks stars and rewards. For example, 3 items give 13000 score, two
@@ -940,7 +940,7 @@ public class Game_Manager : MonoBehaviour {
     }
 
     public void inap_player_Health_granted() {
-		index = PlayerPrefs.GetInt ("health_Index");
+		health_val = PlayerPrefs.GetInt ("health_Index");
 		currentLevelNumber = Application.loadedLevel;
 		loading.SetActive (true);
 		PlaySound.instance.PlaneSoundCheck ();
@@ -953,7 +953,7 @@ public class Game_Manager : MonoBehaviour {
 
     public void inap_player_Health_granted2()
     {
-        index = PlayerPrefs.GetInt("health_Index");
+        health_val = PlayerPrefs.GetInt("health_Index");
         currentLevelNumber = Application.loadedLevel;
         loading.SetActive(true);
         PlaySound.instance.PlaneSoundCheck();
