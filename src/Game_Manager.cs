@@ -917,9 +917,8 @@ public class Game_Manager : MonoBehaviour {
 						// The needle starts at -65 degrees and moves 15 per step: -65, -50 and so
 						// on up to 70, which is also the clamp. After 9 steps it rests at 70.
 						if (fuel_check < 65f) {
-							float fuel_needle_val = fuel_check + 15f;
-							Fuel_needle.transform.localRotation = Quaternion.Euler (0f, 0f, fuel_needle_val);
-							fuel_check = fuel_needle_val;
+							fuel_check += 15f;
+							Fuel_needle.transform.localRotation = Quaternion.Euler (0f, 0f, fuel_check);
 						} else {
 							Fuel_needle.transform.localRotation = Quaternion.Euler (0f, 0f, 70f);
 						}
