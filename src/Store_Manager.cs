@@ -150,25 +150,24 @@ public class Store_Manager : MonoBehaviour
     {
         thisTime = System.DateTime.Now;
         diffTime = thisTime - lastTime;
-        double dd = diffTime.TotalHours;
         // Converts hours to whole minutes.
-        dd = System.Math.Round(dd * 60);
-        // Counts complete 6-minute blocks; q is already whole here, so only the q != 0 test
-        // filters anything.
-        double q = (dd - dd % 6) / 6;
-        if (q % 1 == 0 && q != 0)
+        double minutes = System.Math.Round(diffTime.TotalHours * 60);
+        // Counts complete 6-minute blocks; blocks is already whole here, so only the blocks != 0
+        // test filters anything.
+        double blocks = (minutes - minutes % 6) / 6;
+        if (blocks % 1 == 0 && blocks != 0)
         {
             // Resets the clock only when a grant is given, so partial blocks keep accumulating.
             lastTime = thisTime;
             PlayerPrefs.SetString("lastTime", lastTime.ToString());
-            int q1 = System.Convert.ToInt32(q);
-            q1 = Mathf.Clamp(q1, 1, 3);
-            if (q1 <= 1)
+            int grants = System.Convert.ToInt32(blocks);
+            grants = Mathf.Clamp(grants, 1, 3);
+            if (grants <= 1)
             {
-                q1 = 1;
+                grants = 1;
             }
 
-            Update_Life(10000 * q1);
+            Update_Life(10000 * grants);
         }
     }
 
