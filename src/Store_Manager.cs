@@ -195,7 +195,7 @@ public class Store_Manager : MonoBehaviour
         switch (result)
         {
             case ShowResult.Finished:
-                Update_Cash(10000); // 10000
+                Update_Cash(10000);
                 break;
             case ShowResult.Skipped:
                 break;
@@ -401,9 +401,7 @@ public class Store_Manager : MonoBehaviour
         }
         if (PlayerPrefs.HasKey("lastTime"))
         {
-            string s = PlayerPrefs.GetString("lastTime");
-            System.DateTime t = System.Convert.ToDateTime(s);
-            lastTime = t;
+            lastTime = System.Convert.ToDateTime(PlayerPrefs.GetString("lastTime"));
             caluculate_Time_for_bonus();
         }
         // Any balance under 10000 is shown as 0 and opens the life dialogue; the balance itself is
