@@ -608,9 +608,9 @@ public class Store_Manager : MonoBehaviour
     /// Toggles the owned, price and select-level widgets. Select-level is shown only for an owned
     /// plane while Menu_Manager.isPlay is set.
     /// </summary>
-    void plane_prices(int p_price)
+    void plane_prices(int p_number)
     {
-        switch (p_price)
+        switch (p_number)
         {
             case 0:
                 plane_Price.text = prices_Val[0] + string.Empty;
